@@ -1,0 +1,119 @@
+using UnityEngine;
+
+public class Enemy : MonoBehaviour
+{
+    [SerializeField]
+    private float speed = 3f;
+    [SerializeField]
+    private float rotateSpeed = 0.05f;
+    [SerializeField]
+    private float playerAttackRange = 3f;
+    [SerializeField]
+    private float bulletForce = 10f;
+    [SerializeField]
+    private float attackCooldown = 1f;
+    private Transform target;
+    private Rigidbody2D rb;
+    [SerializeField]
+    private GameObject bulletPrefab;
+    [SerializeField]
+    private Transform firePoint;
+    [SerializeField]
+    private float enemyhealth = 5f;
+    private float timeSinceLastAttack;
+    void Start()
+    {
+        rb = GetComponent<Rigidbody2D>(); 
+        // Throws in Start if no Player-tagged object exists; the later FixedUpdate and Update
+        // calls rely on target.
+        target = GameObject.FindGameObjectWithTag("Player").transform; 
+     
+       
+
+    }
+    void Update()
+    {
+        RotateTowardsTarget();
+    }
+    void FixedUpdate()
+    {
+      
+            
+            // Moving along transform.up relies on RotateTowardsTarget having turned the enemy
+            // toward the player.
+            if (Vector3.Distance(transform.position, target.position) > playerAttackRange)
+            {
+                
+                rb.velocity = transform.up * speed;
+            }
+            else
+            {
+                // Attack the player
+                rb.velocity = Vector2.zero; // Stop moving
+
+                // timeSinceLastAttack holds the time of the last shot, so with a 1 second cooldown
+                // the first shot can fire once Time.time reaches 1.
+                if (Time.time - timeSinceLastAttack >= attackCooldown)
+                {
+                Attack();
+                    timeSinceLastAttack = Time.time;
+                }
+            }
+
+          
+        
+       
+        
+    }
+
+    private void RotateTowardsTarget()
+    {
+
+        Vector2 direction = target.position - transform.position; 
+        // Atan2 measures from the x axis; subtracting 90 makes the sprite's up axis point at the
+        // target.
+        float angle = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg - 90; 
+        Quaternion q = Quaternion.Euler(new Vector3(0, 0, angle)); 
+        // A fixed fraction per frame, so the turn rate depends on frame rate; 0.05 covers 5
+        // percent of the remaining angle each frame.
+        transform.localRotation = Quaternion.Slerp(transform.localRotation, q, rotateSpeed); 
+
+    }
+
+    private void Attack()
+    {
+        // The bullet sprite is turned 90 degrees relative to the fire point, while the impulse
+        // still uses firePoint.up.
+        GameObject bullet = Instantiate(bulletPrefab, firePoint.position, Quaternion.Euler(firePoint.rotation.eulerAngles + Vector3.forward * 90));
+        Rigidbody2D rb = bullet.GetComponent<Rigidbody2D>();
+        rb.AddForce(firePoint.up * bulletForce, ForceMode2D.Impulse);
+    }
+    void OnTriggerEnter2D(Collider2D collision)
+    {
+        
+        Debug.Log("Collision detected with: " + collision.tag);
+        if (collision.tag == "PlayerBullet")
+        {
+           
+            // Each PlayerBullet trigger removes one point, so the default 5 takes five hits.
+            enemyhealth=enemyhealth-1;
+            Debug.Log("Enemy health decreased to: " + enemyhealth);
+            if (enemyhealth <= 0)
+            {
+                // Destroy takes effect at frame end, so the log below still runs.
+                Destroy(gameObject);
+                Debug.Log("Enemy destroyed");
+                     
+            
+            }
+       
+       
+            
+               
+               
+            Debug.Log("Collision with player bullet detected");
+        }
+       
+    }
+
+}
