@@ -86,5 +86,8 @@ public class MenuTests
         Input.Press("Escape");
         Host.Frame();
         Assert.Equal(new[] { "Level1" }, Host.Scenes());
+        Input.Press("Escape");
+        Host.Frame();
+        Assert.Equal(new[] { "Level1", "PauseMenu" }, Host.Scenes());
     }
 }
