@@ -22,24 +22,16 @@ public class MenuTests
         Assert.True(Host.quit);
     }
 
-    [Fact]
-    public void IdleMenuReturnsToIntroAfter40Seconds()
+    [Theory]
+    [InlineData("MainMenu", 40f, "Intro")]
+    [InlineData("Intro", 5f, "MainMenu")]
+    public void IdleMenuReturnsToIntroAndIntroLoadsBuildIndexOne(string scene, float delay, string next)
     {
-        Game.Start("MainMenu");
-        Host.Run(39.9f);
+        Game.Start(scene);
+        Host.Run(delay - 0.1f);
         Assert.Empty(Game.Loads);
         Host.Run(0.2f);
-        Assert.Equal("Intro", Game.Scene);
-    }
-
-    [Fact]
-    public void IntroLoadsBuildIndexOneAfterFiveSeconds()
-    {
-        Game.Start("Intro");
-        Host.Run(4.9f);
-        Assert.Empty(Game.Loads);
-        Host.Run(0.2f);
-        Assert.Equal("MainMenu", Game.Scene);
+        Assert.Equal(next, Game.Scene);
     }
 
     [Fact]

@@ -199,7 +199,6 @@ namespace UnityEngine
             velocity += (new Vector2(0f, -9.81f) * gravityScale + force) * dt;
             force = Vector2.zero;
             transform.position += (Vector3)(velocity * dt);
-            rotation += angularVelocity * dt;
         }
     }
 

@@ -15,8 +15,7 @@ namespace UnityEngine
 
     public enum Space
     {
-        World,
-        Self
+        World
     }
 
     public class Object
@@ -51,9 +50,9 @@ namespace UnityEngine
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             GameObject copy = CopyTree(original, parent, map);
             copy.name = original.name + "(Clone)";
-            foreach (object made in map.Values)
+            foreach (Component made in map.Values.OfType<Component>())
             {
-                for (Type type = made.GetType(); type != typeof(Component) && made is Component; type = type.BaseType)
+                for (Type type = made.GetType(); type != typeof(Component); type = type.BaseType)
                 {
                     foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
@@ -275,7 +274,7 @@ namespace UnityEngine
 
         public void Translate(Vector3 translation, Space relativeTo)
         {
-            position += relativeTo == Space.World ? translation : rotation * translation;
+            position += translation;
         }
 
         public void Rotate(Vector3 axis, float angle)
