@@ -54,7 +54,8 @@ public static class Scenes
         controller.successful = Panel("Successful");
         controller.failure = failure;
         controller.smoke = Panel("Smoke");
-        controller.collisionSound = Sound(lander, "Crash");
+        controller.collisionSound = lander.AddComponent<AudioSource>();
+        controller.collisionSound.clip = new AudioClip { name = "Crash" };
         Box(Make("Ground", "Ground", 0f, -4f), 40f, 1f, false);
         Box(Make("Rock", "Obstacle", 4f, -3f), 1f, 1f, false);
         GameObject meteor = Make("Meteor", "Obstacle", -5f, 6f);
@@ -184,12 +185,5 @@ public static class Scenes
         Collider2D box = obj.AddComponent<Collider2D>();
         box.size = new Vector2(width, height);
         box.isTrigger = trigger;
-    }
-
-    static AudioSource Sound(GameObject obj, string clip)
-    {
-        AudioSource source = obj.AddComponent<AudioSource>();
-        source.clip = new AudioClip { name = clip };
-        return source;
     }
 }

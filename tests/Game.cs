@@ -30,6 +30,22 @@ static class Game
         Loads.Clear();
     }
 
+    // A scene of the test's own, for scripts that no scene of the game holds.
+    public static void Build(Action build)
+    {
+        Host.Reset();
+        Host.AddScene("Test", build);
+        Host.Load("Test");
+    }
+
+    // A top-down level's player, with or without the enemy spawner.
+    public static GameObject Player(string scene, bool enemies = true)
+    {
+        Start(scene);
+        Find("EnemySpawner").SetActive(enemies);
+        return Find("Player");
+    }
+
     public static GameObject Find(string name)
     {
         return Host.Find(name);

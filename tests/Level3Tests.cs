@@ -6,9 +6,7 @@ public class Level3Tests
     [Fact]
     public void HeartsAreMadeAtStartDamageRemovesHealAddsToMaxAndZeroDestroysThePlayer()
     {
-        Game.Start("Level 3");
-        Game.Find("EnemySpawner").SetActive(false);
-        GameObject player = Game.Find("Player");
+        GameObject player = Game.Player("Level 3", false);
         PlayerHealth health = player.GetComponent<PlayerHealth>();
         Host.Frame();
         Assert.Equal(4, health.healthBar.childCount);
@@ -31,15 +29,13 @@ public class Level3Tests
     [Fact]
     public void FirstAidIsUsedUpOnAPlayerWithoutPlayerHealth()
     {
-        Host.Reset();
-        Host.AddScene("Test", () =>
+        Game.Build(() =>
         {
             var player = new GameObject("Player") { tag = "Player" };
             player.AddComponent<Rigidbody2D>().gravityScale = 0f;
             player.AddComponent<Collider2D>();
             new GameObject("FirstAid").AddComponent<FirstAid>().gameObject.AddComponent<Collider2D>().isTrigger = true;
         });
-        Host.Load("Test");
         Host.Frame();
         Assert.Null(Game.Find("FirstAid"));
     }

@@ -5,13 +5,6 @@ using Xunit;
 
 public class ShooterTests
 {
-    static GameObject Player(string scene, bool enemies = true)
-    {
-        Game.Start(scene);
-        Game.Find("EnemySpawner").SetActive(enemies);
-        return Game.Find("Player");
-    }
-
     static int Count(string name)
     {
         return Host.Objects().Count(o => o.name == name);
@@ -26,12 +19,11 @@ public class ShooterTests
     {
         if (mover == typeof(Playmove) || mover == typeof(PlayerMovement2))
         {
-            Player(mover == typeof(Playmove) ? "Level2" : "Level 3", false);
+            Game.Player(mover == typeof(Playmove) ? "Level2" : "Level 3", false);
         }
         else
         {
-            Host.Reset();
-            Host.AddScene("Test", () =>
+            Game.Build(() =>
             {
                 Camera camera = new GameObject("Main Camera").AddComponent<Camera>();
                 Rigidbody2D body = new GameObject("Player").AddComponent<Rigidbody2D>();
@@ -41,7 +33,6 @@ public class ShooterTests
                 Scenes.Set(script, "player", body);
                 Scenes.Set(script, "cam", camera);
             });
-            Host.Load("Test");
         }
         Transform player = Game.Find("Player").transform;
         Input.SetAxis("Vertical", -1f);
@@ -54,7 +45,7 @@ public class ShooterTests
     [Fact]
     public void Fire1ShootsAlongTheFirePointAndABulletOnATriggerLeavesAnEffect()
     {
-        Player("Level2", false);
+        Game.Player("Level2", false);
         Input.mousePosition = new Vector3(0f, 540f, 0f);
         Host.Run(0.1f);
         Input.Press("Fire1");
@@ -73,7 +64,7 @@ public class ShooterTests
     [InlineData("Level 3", "EnemyBullet")]
     public void HitsCostAHeartEveryThirdPointAMedikitPutsOneBackAndZeroFails(string scene, string hit)
     {
-        GameObject player = Player(scene);
+        GameObject player = Game.Player(scene);
         Transform hearts = Game.Find("Hearts").transform;
         Vector3 second = hearts.GetChild(1).position;
         Game.Touch(hit, player);
@@ -101,7 +92,7 @@ public class ShooterTests
     [Fact]
     public void PlaymoveWithoutItsBodyLogsItsError()
     {
-        Player("Level2", false);
+        Game.Player("Level2", false);
         Scenes.Set(Game.Find("Player").GetComponent<Playmove>(), "player", null);
         Assert.Contains("Error: Player Rigidbody2D is not assigned.", Game.Log(Host.Frame));
     }
@@ -109,7 +100,7 @@ public class ShooterTests
     [Fact]
     public void MedikitWithNoHeartPrefabReloadsTheScene()
     {
-        GameObject player = Player("Level2", false);
+        GameObject player = Game.Player("Level2", false);
         player.GetComponent<Playmove>().newChildPrefab = null;
         Game.Find("Medikit").transform.position = player.transform.position;
         Host.Frame();
@@ -121,7 +112,7 @@ public class ShooterTests
     [InlineData("Level 3", "Wolf(Clone)")]
     public void EnemiesCloseInStopInRangeFireEverySecondAndFallToFiveHits(string scene, string enemy)
     {
-        Transform player = Player(scene).transform;
+        Transform player = Game.Player(scene).transform;
         Host.Run(3f);
         Transform chaser = Game.Find(enemy).transform;
         Assert.InRange(Vector3.Distance(chaser.position, player.position), 2.9f, 3f);
@@ -140,7 +131,7 @@ public class ShooterTests
     [InlineData("Level 3")]
     public void NextWaveComesWhenNoEnemyIsLeftUpToTheCap(string scene)
     {
-        Player(scene);
+        Game.Player(scene);
         Host.Frame();
         for (int wave = 0; wave < 5; wave++)
         {
@@ -160,7 +151,7 @@ public class ShooterTests
     [InlineData("Level 3", "MainMenu")]
     public void LevelEndsInSuccessWithNoEnemyAndInFailureWithNoPlayer(string scene, string next)
     {
-        GameObject player = Player(scene, false);
+        Game.Player(scene, false);
         Host.Frame();
         Assert.True(Game.Find("Commando").activeSelf && Game.Find("Successful").activeSelf);
         Host.Run(2.98f);
@@ -172,7 +163,7 @@ public class ShooterTests
         Host.Frame();
         Assert.Equal(new[] { next }, Game.Loads);
 
-        Player(scene);
+        Game.Player(scene);
         UnityEngine.Object.Destroy(Game.Find("Player"));
         Host.Run(0.04f);
         Assert.True(Game.Find("Failure").activeSelf);
@@ -184,7 +175,7 @@ public class ShooterTests
     [Fact]
     public void MusicLoopsWalkingSoundFollowsMovementAndFire1PlaysTheShot()
     {
-        AudioSource[] sources = Player("Level2", false).GetComponents<AudioSource>();
+        AudioSource[] sources = Game.Player("Level2", false).GetComponents<AudioSource>();
         Host.Frame();
         Assert.True(sources[0].isPlaying && sources[0].loop);
         Assert.False(sources[1].isPlaying || sources[2].isPlaying);
