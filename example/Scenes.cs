@@ -62,8 +62,7 @@ public static class Scenes
         Body(meteor, 1f);
         Box(meteor, 1f, 1f, true);
         meteor.AddComponent<Obstacle>().failure = failure;
-        // Far enough below that a meteor that hit the lander is still falling when its reload is due.
-        GameObject border = Make("Border", "Border", 0f, -60f);
+        GameObject border = Make("Border", "Border", 0f, -6f);
         Box(border, 40f, 1f, true);
         border.AddComponent<ObstacleDestroy>();
         MainCamera(lander);

@@ -19,17 +19,18 @@ public class Level2done : MonoBehaviour
         GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
         GameObject[] players = GameObject.FindGameObjectsWithTag("Player");
 
-        // Checked every frame, so once the condition holds a new coroutine starts each frame until
-        // the scene changes.
+        // Once the level is won or lost this stops checking, so one coroutine ends it.
         if (enemies.Length == 0)
         {
            
             StartCoroutine(DisplaySuccessfulAndLoadLevel());
+            enabled = false;
         }
 
         if (players.Length == 0)
         {
             StartCoroutine(DisplayFailureAndLoadLevel());
+            enabled = false;
         }
     }
 

@@ -25,8 +25,9 @@ public class Obstacle : MonoBehaviour
         // Check if the collided object is the player
         else if (collision.tag == "Player")
         {
-            // Display failure message and load level
-            StartCoroutine(DisplayFailureAndLoadLevel());
+            // Display failure message and load level; run on the player, so the reload still comes
+            // when this obstacle reaches a border and is destroyed first.
+            player.GetComponent<MonoBehaviour>().StartCoroutine(DisplayFailureAndLoadLevel());
             // Each player contact starts another coroutine, so repeated touches can each schedule
             // a reload.
             Debug.Log("Collision of player");

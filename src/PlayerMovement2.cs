@@ -79,9 +79,7 @@ public class PlayerMovement2 : MonoBehaviour
         {
 
             playerHealth =playerHealth+ 2f;
-            // Destroys the serialized medikit reference, not necessarily the object that was
-            // touched.
-            Destroy(medikit);
+            Destroy(collision.gameObject);
             CreateChildOnHealthIncrease();
 
         }

@@ -39,9 +39,6 @@ public class Wander : MonoBehaviour
             targetDirection = Random.insideUnitCircle.normalized;
             cooldown = directionChangeInterval;
         }
-        // This overwrites the interval reset above, so the wait before the next change is a random
-        // 0 to 3 seconds rather than directionChangeInterval.
-        cooldown = Random.Range(0f, 3f);
     }
 
     void SetVelocity()

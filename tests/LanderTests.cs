@@ -59,7 +59,7 @@ public class LanderTests
     public void MeteorIsDestroyedAtTheBorder()
     {
         Game.Start("Level1");
-        Host.Run(3.5f);
+        Host.Run(1.4f);
         Assert.NotNull(Game.Find("Meteor"));
         Host.Run(0.2f);
         Assert.Null(Game.Find("Meteor"));
@@ -72,6 +72,7 @@ public class LanderTests
         Game.Find("Meteor").transform.position = new Vector3(0.5f, 6f, 0f);
         Host.Run(2f);
         Assert.True(Game.Find("Failure").activeSelf);
+        Assert.Null(Game.Find("Meteor"));
         Assert.Empty(Game.Loads);
         Host.Run(2f);
         Assert.Equal(new[] { "Level1" }, Game.Loads);

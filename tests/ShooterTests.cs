@@ -74,9 +74,11 @@ public class ShooterTests
             Game.Touch("EnemyBullet", player);
         }
         Assert.Equal(2, hearts.childCount);
-        Game.Find("Medikit").transform.position = player.transform.position;
+        // A second medikit: the one touched is used up, the scene's own stays.
+        UnityEngine.Object.Instantiate(Game.Find("Medikit"), player.transform.position, Quaternion.identity);
         Host.Frame();
-        Assert.Null(Game.Find("Medikit"));
+        Assert.Null(Game.Find("Medikit(Clone)"));
+        Assert.NotNull(Game.Find("Medikit"));
         Assert.Equal(3, hearts.childCount);
         Assert.True(hearts.GetChild(2).position == second);
         for (int health = 8; health > 0; health--)
@@ -153,6 +155,8 @@ public class ShooterTests
     {
         Game.Player(scene, false);
         Host.Frame();
+        // Won is won: losing the player during the message changes nothing.
+        UnityEngine.Object.Destroy(Game.Find("Player"));
         Assert.True(Game.Find("Commando").activeSelf && Game.Find("Successful").activeSelf);
         Host.Run(2.98f);
         Assert.True(Game.Find("Commando").activeSelf);

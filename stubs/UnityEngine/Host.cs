@@ -273,7 +273,7 @@ namespace UnityEngine
 
         static void Call(string message)
         {
-            foreach (MonoBehaviour behaviour in Behaviours().Where(b => b.started))
+            foreach (MonoBehaviour behaviour in Behaviours().Where(b => b.started && b.enabled))
             {
                 Send(behaviour, message, null);
             }

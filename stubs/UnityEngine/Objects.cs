@@ -193,6 +193,7 @@ namespace UnityEngine
 
     public class MonoBehaviour : Component
     {
+        public bool enabled = true;
         internal bool awoken;
         internal bool started;
 
