@@ -20,7 +20,7 @@ public class Enemy : MonoBehaviour
     private Transform firePoint;
     [SerializeField]
     private float enemyhealth = 5f;
-    private float timeSinceLastAttack;
+    private float lastAttackTime;
     void Start()
     {
         rb = GetComponent<Rigidbody2D>(); 
@@ -51,12 +51,12 @@ public class Enemy : MonoBehaviour
                 // Attack the player
                 rb.velocity = Vector2.zero; // Stop moving
 
-                // timeSinceLastAttack holds the time of the last shot, so with a 1 second cooldown
-                // the first shot can fire once Time.time reaches 1.
-                if (Time.time - timeSinceLastAttack >= attackCooldown)
+                // lastAttackTime starts at zero, so with a 1 second cooldown the first shot can
+                // fire once Time.time reaches 1.
+                if (Time.time - lastAttackTime >= attackCooldown)
                 {
                 Attack();
-                    timeSinceLastAttack = Time.time;
+                    lastAttackTime = Time.time;
                 }
             }
 

@@ -20,7 +20,7 @@ public class WolfEnemy : MonoBehaviour
     private Transform firePoint;
     [SerializeField]
     private float enemyhealth = 5f;
-    private float timeSinceLastAttack;
+    private float lastAttackTime;
     void Start()
     {
         rb = GetComponent<Rigidbody2D>(); 
@@ -49,11 +49,10 @@ public class WolfEnemy : MonoBehaviour
                 // Attack the player
                 rb.velocity = Vector2.zero; // Stop moving
 
-                // timeSinceLastAttack stores the time of the last shot, not an elapsed duration.
-                if (Time.time - timeSinceLastAttack >= attackCooldown)
+                if (Time.time - lastAttackTime >= attackCooldown)
                 {
                 Attack();
-                    timeSinceLastAttack = Time.time;
+                    lastAttackTime = Time.time;
                 }
             }
 
