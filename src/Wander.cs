@@ -8,7 +8,7 @@ public class Wander : MonoBehaviour
     private Vector2 targetDirection; // Current target direction
     private float cooldown; // Time remaining until the next direction change
     private Rigidbody2D rb; // Reference to the enemy's rigidbody
-    private Vector3 dir;
+    private Vector3 originalScale;
     void Awake()
     {
         rb = GetComponent<Rigidbody2D>();
@@ -18,7 +18,7 @@ public class Wander : MonoBehaviour
         cooldown = directionChangeInterval;
         // Remembers the authored scale so flipping only mirrors its sign and keeps the original
         // size.
-        dir = transform.localScale;
+        originalScale = transform.localScale;
     }
 
     void Update()
@@ -52,11 +52,11 @@ public class Wander : MonoBehaviour
         // At zero horizontal velocity neither branch runs, so the last facing is kept.
         if (rb.velocity.x < 0)
         {
-            localScale.x = -dir.x;
+            localScale.x = -originalScale.x;
         }
         if (rb.velocity.x > 0)
         {
-            localScale.x = dir.x;
+            localScale.x = originalScale.x;
         }
         transform.localScale = localScale;
     }
